@@ -1,0 +1,39 @@
+using UnityEngine;
+using System.Collections;
+
+public class FHeliBlades : MonoBehaviour {
+
+	bool helidrop;
+	bool demo;
+	// Use this for initialization
+	void Start () {
+		demo=true;
+		helidrop=false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (GUI_Controller.start && demo)
+		{
+			audio.Play();
+			demo=false;
+		}
+		if(!helidrop)
+		{
+			transform.Rotate(0, 500 * Time.deltaTime, 0);
+		}
+		// While HeliDistroy stays 1, a fresh Wait starts every frame; the blades keep spinning for
+		// five seconds after destruction.
+		if(PlayerPrefs.GetInt("HeliDistroy")==1)
+		{
+			audio.Stop();
+			StartCoroutine(Wait());
+		}
+    }
+    IEnumerator Wait() 
+	{
+		yield return new WaitForSeconds(5.0f);
+		helidrop=true;
+	}
+}

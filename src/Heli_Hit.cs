@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Helicopter hit handling: a missile hit or 4 bullet hits on the named helicopter object bring it
+/// down and count one kill.
+/// </summary>
+public class Heli_Hit : AS_BulletHiter {
+
+	/// <summary>
+	/// Static, so Start resets it on each scene load; with two helicopters both count into the same
+	/// shared total.
+	/// </summary>
+	public static int bullethit = 0;	
+	bool demo;	
+	public static bool HeliExplode;
+	public static string killedname = string.Empty;
+	public Transform EnemyInHeli;
+	public Transform player;
+	public GameObject EnemyNav;
+	public GameObject HeliShoot;
+	
+	void Start () 
+	{		
+		demo = true;
+		HeliExplode=false;
+		bullethit = 0;		
+		killedname = string.Empty;		
+	}
+	
+	void Update () 
+	{
+		// The y part is zeroed so the gunner turns only about the vertical axis toward the player.
+		Vector3 targetDir = player.position - EnemyInHeli.position;
+		targetDir.y = 0;
+		EnemyInHeli.rotation = Quaternion.Slerp(EnemyInHeli.rotation, Quaternion.LookRotation(targetDir), 5 * Time.deltaTime);
+		
+		
+		if(HeliMove.PioletFire == true)
+		{
+			EnemyInHeli.animation.Play("Fire_squat");
+			HeliShoot.SetActive(true);
+		}
+		
+		// demo makes this run once; without it the kill count would rise every frame after the
+		// missile hit.
+		if(Explosion.MissileDestroy == true && demo == true)
+		{			
+			rigidbody.useGravity = true;
+			HeliExplode = true;
+			DeathCounter.DeadSoldier = DeathCounter.DeadSoldier+1;			
+			EnemyNav.SetActive(false);
+			EnemyInHeli.animation.Play("Daying_squat");
+			HeliMove.PioletFire = false;
+			HeliShoot.SetActive(false);
+			demo = false;
+		}
+	}
+	
+	public override void OnHit (RaycastHit hit, AS_Bullet bullet)
+	{
+		if(hit.collider.gameObject.tag == "Enemy")
+		{
+			killedname = hit.collider.gameObject.name;			
+			if(killedname == HeliMove.transformname)
+			{
+				bullethit++;
+				// Exactly 4: later hits no longer match, so the kill is counted once.
+				if(bullethit == 4)
+				{
+					rigidbody.useGravity = true;
+					HeliExplode = true;
+					DeathCounter.DeadSoldier = DeathCounter.DeadSoldier+1;			
+					EnemyNav.SetActive(false);
+					EnemyInHeli.animation.Play("Daying_squat");
+					HeliMove.PioletFire = false;
+					HeliShoot.SetActive(false);
+				}
+			}		
+		}
+		// Hit sound plays for every hit, on any tag.
+		AddAudio(hit.point);	
+		base.OnHit (hit, bullet);
+	}
+}
