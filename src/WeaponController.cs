@@ -10,7 +10,9 @@ public class WeaponController : MonoBehaviour
 	
 	void Start () 
 	{
-		index = 0;
+		// Starts at the gun chosen in the shop: "gun" is 1 to 6, 0 until one is chosen.
+		index = PlayerPrefs.GetInt("gun") > 0 ? PlayerPrefs.GetInt("gun") - 1 : 0;
+		activation(index);
 		cam = Camera.main.GetComponent<Camera>();
 		camFOV = cam.fieldOfView;
 	}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+/// <summary>
+/// Level 5: once every enemy is down the tank is activated and rolls out.
+/// </summary>
+public class LvlFiveEnemy : MonoBehaviour {
+
+	public static bool TankActivate;
+
+	void Start () {
+		TankActivate = false;
+	}
+
+	void Update () {
+		if(DeathCounter.DeadSoldier == DeathCounter.KillEnemy)
+		{
+			TankActivate = true;
+		}
+	}
+}
