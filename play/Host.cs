@@ -282,7 +282,7 @@ public class Host
 		return g;
 	}
 
-	// A row in front of the player, each soldier with its own square of waypoints and a post closer in.
+	// A row in front of the player, each soldier facing along its own square of waypoints, and a post closer in.
 	List<GameObject> Soldiers<T>(int count, float height) where T : MonoBehaviour, new()
 	{
 		List<GameObject> all = new List<GameObject>();
@@ -296,9 +296,9 @@ public class Host
 			Set(script, "player", player.transform);
 			Set(script, "MapIcon", Make("MapIcon" + (i + 1)));
 			Set(script, "Nozzle", Hidden("Nozzle" + (i + 1)));
-			Set(script, "starttarget", Make("Waypoint", x + 4, 0, z).transform);
-			Set(script, "target2", Make("Waypoint", x + 4, 0, z + 4).transform);
-			Set(script, "target3", Make("Waypoint", x, 0, z + 4).transform);
+			Set(script, "starttarget", Make("Waypoint", x, 0, z + 8).transform);
+			Set(script, "target2", Make("Waypoint", x + 6, 0, z + 8).transform);
+			Set(script, "target3", Make("Waypoint", x + 6, 0, z).transform);
 			Set(script, "target4", Make("Waypoint", x, 0, z).transform);
 			Set(script, "FinalTarget", Make("Post" + (i + 1), x / 2, 0, 20).transform);
 			all.Add(s);

@@ -115,13 +115,13 @@ public class JobTests
 	[Fact]
 	public void PatrollingSoldiersWalkThenAttackAndDieToABulletOrAMissile()
 	{
-		Game game = new Game("prefs Soldier 0", "prefs vest 1", "level 1", "tap StartBtn", "wait 1");
+		Game game = new Game("prefs Soldier 0", "prefs vest 1", "level 1", "tap StartBtn");
 		GameObject soldier = Game.Find("Soldier1");
 		Vector3 start = soldier.transform.position;
-		game.Run("wait 1");
+		game.Run("wait 0.5");
 		Assert.Equal("MG_Casual_walk", soldier.animation.playing);
 		Assert.NotEqual(start, soldier.transform.position);
-		game.Run("fire", "wait 7");
+		game.Run("fire", "wait 10");
 		Assert.Equal("MG_OneHand_shooting_staying", soldier.animation.playing);
 		Assert.True(PlayerHealth.VestHealth < 186);
 		Assert.Equal(222, PlayerHealth.Health);
@@ -130,8 +130,7 @@ public class JobTests
 		Assert.False(soldier.collider.enabled);
 		Assert.Equal(1, DeathCounter.DeadSoldier);
 		Assert.Equal(1, PlayerPrefs.GetInt("Soldier"));
-		game.Run("prefs gun 6", "level 1", "tap StartBtn", "wait 1");
-		game.Run(Kill("Soldier2"));
+		game.Run("prefs gun 6", "level 1", "tap StartBtn", "wait 1", "aim Soldier2", "fire", "wait 2");
 		Assert.Equal("MG_Die_on_belt", Game.Find("Soldier2").animation.playing);
 		Assert.Equal(1, DeathCounter.DeadSoldier);
 	}
@@ -195,7 +194,9 @@ public class JobTests
 	[Fact]
 	public void EnemyChopperHoversFiresAndFallsToTheFourthHit()
 	{
-		Game game = new Game("prefs vest 1", "level 7", "tap StartBtn", "wait 7");
+		Game game = new Game("prefs vest 1", "level 7", "tap StartBtn", "wait 2");
+		Assert.False(Game.Find("HeliShoot").activeInHierarchy);
+		game.Run("wait 5");
 		GameObject chopper = Game.Find("Chopper");
 		Assert.True(Vector3.Distance(chopper.transform.position, Game.Find("HoverPoint").transform.position) <= 5.5f);
 		Assert.True(Game.Find("HeliShoot").activeInHierarchy);
@@ -227,6 +228,7 @@ public class JobTests
 		Quaternion aim = turret.rotation;
 		game.Run("fire", "wait 0.2", "fire", "wait 0.2", "fire", "wait 2");
 		Assert.NotEqual(aim, turret.rotation);
+		Assert.False(Game.Find("TankFiring").activeInHierarchy);
 		Assert.False(Game.Find("TankFire").activeInHierarchy);
 		game.Run("wait 1.6");
 		Assert.True(Game.Find("TankFiring").activeInHierarchy);
