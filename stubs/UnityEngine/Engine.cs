@@ -9,10 +9,10 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public class Routine
+		internal class Routine
 		{
-			public MonoBehaviour owner;
-			public IEnumerator steps;
+			internal MonoBehaviour owner;
+			internal IEnumerator steps;
 			internal double until;
 			internal long frame;
 		}
