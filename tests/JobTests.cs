@@ -87,7 +87,8 @@ public class JobTests
 	[Fact]
 	public void MissionFailsWhenHealthRunsOut()
 	{
-		Game game = new Game("prefs cash 100", "prefs vest 1", "level 1", "tap StartBtn", "fire", "wait 60");
+		Game game = new Game("prefs cash 100", "prefs vest 1", "level 1", "tap StartBtn");
+		Assert.Contains("Ad shown: ca-app-pub-0000000000000000/INTERSTITIAL_AD_UNIT_ID", game.Run("fire", "wait 60"));
 		Assert.True(PlayerHealth.Health < 0);
 		Assert.Contains("\"Mission Failed\"", game.Run("show"));
 		Assert.Equal(0, PlayerPrefs.GetInt("vest"));
