@@ -93,7 +93,7 @@ namespace UnityEngine
 			}
 			Broadcast("Update");
 			foreach (Routine r in routines.ToArray())
-				if (r.frame < frames && time + 1e-6 >= r.until && routines.Contains(r) && !Step(r)) routines.Remove(r);
+				if (r.frame < frames && time + 1e-6 >= r.until && r.owner.gameObject.activeInHierarchy && !Step(r)) routines.Remove(r);
 			drawing = new List<Drawn>();
 			clickTaken = false;
 			Broadcast("OnGUI");
