@@ -35,6 +35,7 @@ public class Host
 		if (words.Length == 0)
 			return;
 		string arg = words.Length > 1 ? words[1] : null;
+		string name = words.Length > 1 ? string.Join(" ", words, 1, words.Length - 1) : null;
 		switch (words[0])
 		{
 			case "level": PlayerPrefs.SetInt("level", (int)Number(arg)); Time.timeScale = 1; Load(3); break;
@@ -46,7 +47,7 @@ public class Host
 				Frame();
 				break;
 			case "key": Engine.key = KeyCode.Escape; break;
-			case "aim": Aim(arg); break;
+			case "aim": Aim(name); break;
 			case "fire": Engine.mouse[0] = true; Frame(); Engine.mouse[0] = false; break;
 			case "zoom": Engine.mouse[1] = arg == "on"; break;
 			case "scroll": Engine.scroll = Number(arg); break;
@@ -56,7 +57,7 @@ public class Host
 		}
 		Frame();
 		if (words[0] == "show")
-			Show(arg);
+			Show(name);
 	}
 
 	static float Number(string text)
@@ -91,17 +92,19 @@ public class Host
 	{
 		if (name != null)
 		{
-			GameObject g = Engine.scene.Find(o => o.name == name);
-			if (g == null)
-			{
+			List<GameObject> all = Engine.scene.FindAll(o => o.name == name);
+			if (all.Count == 0)
 				Engine.Print("No object " + name);
-				return;
+			foreach (GameObject g in all)
+			{
+				Animation a = g.GetComponent<Animation>();
+				AudioSource s = g.GetComponent<AudioSource>();
+				Camera c = g.GetComponent<Camera>();
+				Engine.Print(name + ": " + (g.activeInHierarchy ? "active" : "inactive") + " at " + g.transform.position + ", facing " + g.transform.forward
+					+ (a != null ? ", animation " + a.playing : "") + (s != null ? ", sound " + (s.isPlaying ? "playing" : "stopped") : "")
+					+ (g.collider != null ? ", collider " + (g.collider.enabled ? "on" : "off") : "")
+					+ (c != null ? ", field of view " + c.fieldOfView.ToString("0.##", CultureInfo.InvariantCulture) : ""));
 			}
-			Animation a = g.GetComponent<Animation>();
-			AudioSource s = g.GetComponent<AudioSource>();
-			Engine.Print(name + ": " + (g.activeInHierarchy ? "active" : "inactive") + " at " + g.transform.position
-				+ (a != null ? ", animation " + a.playing : "") + (s != null ? ", sound " + (s.isPlaying ? "playing" : "stopped") : "")
-				+ (g.collider != null ? ", collider " + (g.collider.enabled ? "on" : "off") : ""));
 			return;
 		}
 		foreach (Engine.Drawn d in Engine.drawn)

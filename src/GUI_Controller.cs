@@ -147,6 +147,9 @@ public class GUI_Controller : MonoBehaviour
 			resume = true;
 			missioncomplete = false;
 			missionfailed = false;		
+			LvlSixController.TankFirePosition = false;
+			LvlSixController.LvlSixFirePosition = false;
+			LvlFiveEnemy.TankActivate = false;
 	}
 	void Start()
 	{

@@ -7,10 +7,6 @@ public class LvlFiveEnemy : MonoBehaviour {
 
 	public static bool TankActivate;
 
-	void Start () {
-		TankActivate = false;
-	}
-
 	void Update () {
 		if(DeathCounter.DeadSoldier == DeathCounter.KillEnemy)
 		{

@@ -12,8 +12,6 @@ public class LvlSixController : MonoBehaviour {
 	bool demo;
 
 	void Start () {
-		TankFirePosition = false;
-		LvlSixFirePosition = false;
 		demo = true;
 	}
 

@@ -87,6 +87,17 @@ public class RuleTests
 	}
 
 	[Fact]
+	public void TankFlagsStartClearInEachMission()
+	{
+		Game game = new Game("level 6", "tap StartBtn", "fire", "wait 5", "level 5", "tap StartBtn", "wait 3");
+		Assert.False(Game.Find("TankFiring").activeInHierarchy);
+		Assert.Equal(222, PlayerHealth.Health);
+		Complete(game, 21);
+		game.Run("level 6", "tap StartBtn", "wait 3");
+		Assert.Equal(new Vector3(20, 0, 50), Game.Find("Tank").transform.position);
+	}
+
+	[Fact]
 	public void ReinforcementsFollowTheSoldierCount()
 	{
 		Game game = new Game("level 2", "tap StartBtn");
