@@ -62,9 +62,9 @@ public class DeathCounter : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Exact equality, so the check holds only while DeadSoldier equals KillEnemy; every frame
-		// it holds, another Wait coroutine is started.
-		if((DeadSoldier == KillEnemy) )
+		// Holds once DeadSoldier reaches KillEnemy, also when it jumps past it; every frame it
+		// holds, another Wait coroutine is started.
+		if((DeadSoldier >= KillEnemy) )
 		{
 			if(PlayerPrefs.GetInt("level")==1)
 			{

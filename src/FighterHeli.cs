@@ -3,6 +3,7 @@ using UnityEngine;
 public class FighterHeli : MonoBehaviour {
 
 	public GameObject Fire;
+	bool destroyed;
 
 	
 	void Awake ()
@@ -52,10 +53,11 @@ public class FighterHeli : MonoBehaviour {
 	
 	void OnCollisionEnter(Collision other)
 	{
-		if(other.collider.tag == "Missile")
+		if(other.collider.tag == "Missile" && !destroyed)
 		{
 			// Clearing FirePos stops further damage; the kill also raises the Soldier count that
 			// EnemyController watches.
+			destroyed = true;	// a later missile on the falling helicopter counts no second kill
 			PlayerPrefs.SetInt("HeliDistroy", 1);
 			DeathCounter.DeadSoldier++;
 			int forsoldier=PlayerPrefs.GetInt("Soldier");

@@ -9,7 +9,7 @@ using GoogleMobileAds.Api;
 public class GoogleMobileAdsDemoScript : MonoBehaviour
 {	
 	/// <summary>
-	/// Each RequestBanner call replaces this and subscribes its handlers on the new instance.
+	/// Each RequestBanner call destroys this, replaces it and subscribes its handlers on the new instance.
 	/// </summary>
 	public static BannerView bannerView = null;
 	public static InterstitialAd interstitial;
@@ -33,7 +33,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 			string adUnitId = "ca-app-pub-0000000000000000/BANNER_AD_UNIT_ID";
 	
-		// Initialize a BannerView.
+		// Release the banner of an earlier request, then initialize a BannerView.
+		if (bannerView != null)
+			bannerView.Destroy();
 		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		
 		// Register for ad events.
@@ -57,7 +59,9 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour
 	{
 			string adUnitId = "ca-app-pub-0000000000000000/INTERSTITIAL_AD_UNIT_ID";
 
-		// Initialize an InterstitialAd.
+		// Release the interstitial of an earlier request, then initialize an InterstitialAd.
+		if (interstitial != null)
+			interstitial.Destroy();
 		interstitial = new InterstitialAd(adUnitId);
 	
 		// Register for ad events.

@@ -41,8 +41,8 @@ public class Heli_Hit : AS_BulletHiter {
 			HeliShoot.SetActive(true);
 		}
 		
-		// demo makes this run once; without it the kill count would rise every frame after the
-		// missile hit.
+		// demo makes the kill count once, whether a missile or the fourth bullet brought the
+		// helicopter down first.
 		if(Explosion.MissileDestroy == true && demo == true)
 		{			
 			rigidbody.useGravity = true;
@@ -64,9 +64,10 @@ public class Heli_Hit : AS_BulletHiter {
 			if(killedname == HeliMove.transformname)
 			{
 				bullethit++;
-				// Exactly 4: later hits no longer match, so the kill is counted once.
-				if(bullethit == 4)
+				// Exactly 4, and not after a missile: the kill is counted once.
+				if(bullethit == 4 && demo)
 				{
+					demo = false;
 					rigidbody.useGravity = true;
 					HeliExplode = true;
 					DeathCounter.DeadSoldier = DeathCounter.DeadSoldier+1;			

@@ -8,7 +8,7 @@ public class LvlFiveEnemy : MonoBehaviour {
 	public static bool TankActivate;
 
 	void Update () {
-		if(DeathCounter.DeadSoldier == DeathCounter.KillEnemy)
+		if(DeathCounter.DeadSoldier >= DeathCounter.KillEnemy)
 		{
 			TankActivate = true;
 		}

@@ -43,7 +43,7 @@ public class Spawner1 : MonoBehaviour
 		if(maxScale > 1)
 		{
 			//Randomly Scale the generated gameObject
-			float value = Random.Range(1, maxScale);
+			float value = Random.Range(1f, maxScale);
 			instance.transform.localScale = new Vector3(value, value, value);
 		}
 		

@@ -251,8 +251,10 @@ public class JobTests
 		Assert.True(fighter.rigidbody.useGravity);
 		Assert.True(Game.Find("FighterFire1").activeInHierarchy);
 		Assert.Equal(1, DeathCounter.DeadSoldier);
+		game.Run("aim Fighter1", "fire", "wait 1");
+		Assert.Equal(1, DeathCounter.DeadSoldier);
 		float vest = PlayerHealth.VestHealth, health = PlayerHealth.Health;
-		AssertSpinsThenStops(game, Game.Find("FighterBlades1").transform, 3.5f);
+		AssertSpinsThenStops(game, Game.Find("FighterBlades1").transform, 2.5f);
 		Assert.Equal(vest, PlayerHealth.VestHealth);
 		Assert.Equal(health, PlayerHealth.Health);
 	}

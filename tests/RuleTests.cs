@@ -31,6 +31,11 @@ public class RuleTests
 			game.Run("wait 0.4");
 			Assert.True(GUI_Controller.missioncomplete);
 		}
+		game.Run("level 5", "tap StartBtn");
+		DeathCounter.DeadSoldier = DeathCounter.KillEnemy + 1;
+		game.Run("wait 20.2");
+		Assert.True(LvlFiveEnemy.TankActivate);
+		Assert.True(GUI_Controller.missioncomplete);
 	}
 
 	[Fact]
@@ -132,14 +137,22 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void AMissileDownsTheChopperAndCountsOnce()
+	public void TheChopperCountsOnceWhetherAMissileOrBulletsDownIt()
 	{
 		Game game = new Game("prefs gun 6", "level 4", "tap StartBtn", "wait 7", "aim Chopper", "fire", "wait 2");
 		Assert.True(Heli_Hit.HeliExplode);
 		Assert.True(Game.Find("ChopperFire").activeInHierarchy);
 		Assert.False(HeliMove.PioletFire);
 		Assert.Equal("Daying_squat", Game.Find("Gunner").animation.playing);
-		game.Run("aim Chopper", "fire", "wait 2");
+		game.Run("scroll -1");
+		for (int i = 0; i < 4; i++)
+			game.Run("aim Chopper", "fire", "wait 0.1");
+		game.Run("wait 0.5", "scroll 1", "aim Chopper", "fire", "wait 1.5");
+		Assert.Equal(1, DeathCounter.DeadSoldier);
+		game.Run("prefs gun 1", "level 4", "tap StartBtn", "wait 7");
+		for (int i = 0; i < 4; i++)
+			game.Run("aim Chopper", "fire", "wait 0.1");
+		game.Run("scroll 1", "aim Chopper", "fire", "wait 2");
 		Assert.Equal(1, DeathCounter.DeadSoldier);
 	}
 

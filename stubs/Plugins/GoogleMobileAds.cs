@@ -44,6 +44,14 @@ namespace GoogleMobileAds.Api
 			Debug.Log("Ad shown: " + adUnitId);
 			if (AdOpened != null) AdOpened(this, EventArgs.Empty);
 		}
+
+		// Releases the ad: it is no longer loaded and its handlers are dropped.
+		public void Destroy()
+		{
+			loaded = false;
+			AdLoaded = AdOpened = AdClosing = AdClosed = AdLeftApplication = null;
+			AdFailedToLoad = null;
+		}
 	}
 
 	public class InterstitialAd : BannerView
