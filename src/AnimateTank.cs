@@ -12,14 +12,14 @@ public class AnimateTank : MonoBehaviour
 	public static bool TankDestroy;
 	public static bool FirePosition = false;
 	private int MissileNumber;
-	private bool demo=true;
-	private bool demo1;
+	private bool countKill=true;
+	private bool startSound;
 	public GameObject Fire;
 	
 	void Start()
 	{
-		demo = true;
-		demo1=true;
+		countKill = true;
+		startSound=true;
 		Fire.SetActive(false);
 		MissileNumber = 0;
 		FirePosition = false;
@@ -30,13 +30,13 @@ public class AnimateTank : MonoBehaviour
 	
 	private void Update()
     {
-		// demo1 makes this run once after start. The sound plays only when the saved level is
-		// above 5.
-		if(GUI_Controller.start && demo1){
+		// startSound makes this run once after start. The sound plays only when the saved level
+		// is above 5.
+		if(GUI_Controller.start && startSound){
 			
 			if(PlayerPrefs.GetInt ("level")>5){
 			audio.Play();}
-			demo1 = false;
+			startSound = false;
 		}
 		
 		
@@ -67,14 +67,14 @@ public class AnimateTank : MonoBehaviour
 		if(MissileNumber>=4){
 			Fire.SetActive(true);
 			TankDestroy=true;
-			// demo makes sure the kill is counted and saved only once.
-			if(demo){
+			// countKill makes sure the kill is counted and saved only once.
+			if(countKill){
 			DeathCounter.DeadSoldier = DeathCounter.DeadSoldier+1;
 			int count = PlayerPrefs.GetInt("Soldier");
 			count = count +1;
 			PlayerPrefs.SetInt("Soldier",count);
 			audio.Stop ();
-			demo = false;
+			countKill = false;
 			}
 		}
 		

@@ -4,12 +4,12 @@ public class Explosion : MonoBehaviour {
 
 	public GameObject explosion;
 	public GameObject Fire;
-	bool demo;
+	bool startSound;
 	
 	public static bool MissileDestroy=false;
 	// Use this for initialization
 	void Start () {
-		demo=true;
+		startSound=true;
 		MissileDestroy=false;
 		Fire.SetActive(false);
 	}
@@ -36,10 +36,10 @@ public class Explosion : MonoBehaviour {
 	void Update () 
 	{
 	   // Plays the sound once, on the first frame after the game starts.
-	   if (GUI_Controller.start && demo)
+	   if (GUI_Controller.start && startSound)
 	   {
 	       audio.Play();
-		   demo=false;
+		   startSound=false;
 	   }
 	}
 }

@@ -4,20 +4,20 @@ using System.Collections;
 public class FHeliBlades : MonoBehaviour {
 
 	bool helidrop;
-	bool demo;
+	bool startSound;
 	// Use this for initialization
 	void Start () {
-		demo=true;
+		startSound=true;
 		helidrop=false;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 
-		if (GUI_Controller.start && demo)
+		if (GUI_Controller.start && startSound)
 		{
 			audio.Play();
-			demo=false;
+			startSound=false;
 		}
 		if(!helidrop)
 		{

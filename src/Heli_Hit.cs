@@ -11,7 +11,7 @@ public class Heli_Hit : AS_BulletHiter {
 	/// shared total.
 	/// </summary>
 	public static int bullethit = 0;	
-	bool demo;	
+	bool countKill;	
 	public static bool HeliExplode;
 	public static string killedname = string.Empty;
 	public Transform EnemyInHeli;
@@ -21,7 +21,7 @@ public class Heli_Hit : AS_BulletHiter {
 	
 	void Start () 
 	{		
-		demo = true;
+		countKill = true;
 		HeliExplode=false;
 		bullethit = 0;		
 		killedname = string.Empty;		
@@ -41,9 +41,9 @@ public class Heli_Hit : AS_BulletHiter {
 			HeliShoot.SetActive(true);
 		}
 		
-		// demo makes the kill count once, whether a missile or the fourth bullet brought the
+		// countKill makes the kill count once, whether a missile or the fourth bullet brought the
 		// helicopter down first.
-		if(Explosion.MissileDestroy == true && demo == true)
+		if(Explosion.MissileDestroy == true && countKill == true)
 		{			
 			rigidbody.useGravity = true;
 			HeliExplode = true;
@@ -52,7 +52,7 @@ public class Heli_Hit : AS_BulletHiter {
 			EnemyInHeli.animation.Play("Daying_squat");
 			HeliMove.PioletFire = false;
 			HeliShoot.SetActive(false);
-			demo = false;
+			countKill = false;
 		}
 	}
 	
@@ -65,9 +65,9 @@ public class Heli_Hit : AS_BulletHiter {
 			{
 				bullethit++;
 				// Exactly 4, and not after a missile: the kill is counted once.
-				if(bullethit == 4 && demo)
+				if(bullethit == 4 && countKill)
 				{
-					demo = false;
+					countKill = false;
 					rigidbody.useGravity = true;
 					HeliExplode = true;
 					DeathCounter.DeadSoldier = DeathCounter.DeadSoldier+1;			

@@ -9,19 +9,19 @@ public class LvlSixController : MonoBehaviour {
 
 	public static bool TankFirePosition;
 	public static bool LvlSixFirePosition;
-	bool demo;
+	bool startAttack;
 
 	void Start () {
-		demo = true;
+		startAttack = true;
 	}
 
 	void Update () {
-		// demo starts the wait only once.
-		if(FPSInputController.firestatus && demo)
+		// startAttack lets the wait start only once.
+		if(FPSInputController.firestatus && startAttack)
 		{
 			TankFirePosition = true;
 			StartCoroutine(WaitAttack(4f));
-			demo = false;
+			startAttack = false;
 		}
 	}
 

@@ -1,25 +1,25 @@
 using UnityEngine;
 
 public class StopGunFire : MonoBehaviour {
-    bool demo;
+    bool playOnResume;
 
     void Start()
     {
-        demo = true;
+        playOnResume = true;
     }
 
     void Update() {
         if (GUI_Controller.pause)
         {
             audio.Stop();
-            demo = true;
+            playOnResume = true;
         }
-        else if (GUI_Controller.resume && demo)
+        else if (GUI_Controller.resume && playOnResume)
         {
-            // demo lets Play run once per resume, and each pause rearms it. Start sets it so the
-            // first resume plays too.
+            // playOnResume lets Play run once per resume, and each pause rearms it. Start sets it so
+            // the first resume plays too.
             audio.Play();
-            demo = false;
+            playOnResume = false;
         }
     }
 }
