@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Shop drawn with immediate-mode GUI. Number picks the page (1–6 weapons, 7 armour). Cash, unlock
+/// Shop drawn with immediate-mode GUI. Page is the page shown (1–6 weapons, 7 armour). Cash, unlock
 /// flags and the equipped item live in PlayerPrefs.
 /// </summary>
 public class Shop : MonoBehaviour
@@ -13,7 +13,7 @@ public class Shop : MonoBehaviour
     public Texture GunNameBG, Gun1, Gun2, Gun3, Gun4, Gun5, RocketLauncher;
     public Texture Vest;
     bool notification; 
-    int Cash, Number;
+    int Cash, Page;
     public GUIStyle NextButton, PrevButton, Backbtn, Buybtn, Selectbtn, GunNameStyle, CashStyle,NotificationStyle;
     public Texture PropertiesBG, Star, selectedtexture, CashBG;
     public AudioClip btnsound;
@@ -22,7 +22,7 @@ public class Shop : MonoBehaviour
     void Start()
     {
         notification = false;
-        Number = 1;
+        Page = 1;
     }
 
     // Update is called once per frame
@@ -70,29 +70,29 @@ public class Shop : MonoBehaviour
 
 
 
-        // Hiding Prev on page 1 and Next on page 7 keeps Number within 1..7.
-        if (Number != 1)
+        // Hiding Prev on page 1 and Next on page 7 keeps Page within 1..7.
+        if (Page != 1)
         {
             if (GUI.Button(new Rect(30, originalHeight / 2 - 44, 87, 87), string.Empty, PrevButton))
             {
                 audio.PlayOneShot(btnsound);
-                Number-=1;
+                Page-=1;
                 
             }
         }
-        if (Number != 7)
+        if (Page != 7)
         {
             if (GUI.Button(new Rect(originalWidth - 117, originalHeight / 2 - 44, 87, 87), string.Empty, NextButton))
             {
                 audio.PlayOneShot(btnsound); 
-                Number+=1; 
+                Page+=1; 
             }
         }
 
 
 
         // Page 1 has no buy step, so its gun can always be selected.
-        if (Number == 1)
+        if (Page == 1)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 316, originalHeight / 2 - 75, 632, 149), Gun1);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "M24 Sniper", GunNameStyle);
@@ -118,7 +118,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth- 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 2)
+        if (Page == 2)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 316, originalHeight / 2 - 75, 632, 149), Gun2);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "M40 Rifle", GunNameStyle);
@@ -163,7 +163,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth - 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 3)
+        if (Page == 3)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 316, originalHeight / 2 - 75, 632, 149), Gun3);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "Savage 110 BA", GunNameStyle);
@@ -205,7 +205,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth - 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 4)
+        if (Page == 4)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 316, originalHeight / 2 - 75, 632, 149), Gun4);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "SRS 99-S5", GunNameStyle);
@@ -247,7 +247,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth - 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 5)
+        if (Page == 5)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 316, originalHeight / 2 - 75, 632, 149), Gun5);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "XM2010", GunNameStyle);
@@ -291,7 +291,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth - 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 6)
+        if (Page == 6)
         {
             // The launcher image has its own size (512x211) instead of the 632x149 gun frame.
             GUI.DrawTexture(new Rect(originalWidth / 2 - 256, originalHeight / 2 - 75, 512, 211), RocketLauncher);
@@ -332,7 +332,7 @@ public class Shop : MonoBehaviour
                 GUI.DrawTexture(new Rect(originalWidth - 215, 30, 195, 63), selectedtexture);
             }
         }
-        if (Number == 7)
+        if (Page == 7)
         {
             GUI.DrawTexture(new Rect(originalWidth / 2 - 320, originalHeight / 2 - 238, 640, 476), Vest);
             GUI.Label(new Rect(originalWidth / 2 - 124, 24, 247, 63), "Vest And Helmet", GunNameStyle);
