@@ -55,8 +55,8 @@ public class Petrolling_Soldier : MonoBehaviour {
         Vector3 pos = myTransform.position;
         // Keeps the soldier on the terrain each frame, raised by an eighth of its Y scale. A Y
         // scale of 2 puts it 0.25 above the sampled height.
-        float h = myTransform.localScale.y / 8f;
-        myTransform.position = new Vector3(pos.x, Terrain.activeTerrain.SampleHeight(pos) + h, pos.z);
+        float height = myTransform.localScale.y / 8f;
+        myTransform.position = new Vector3(pos.x, Terrain.activeTerrain.SampleHeight(pos) + height, pos.z);
 
         // Each frame that firestatus is true starts another one-second coroutine, so attack begins
         // about a second after firing starts.

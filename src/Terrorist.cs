@@ -54,9 +54,9 @@ public class Terrorist : MonoBehaviour{
 		if(LandPath)
 	    	{
 				Vector3 position = myTransform.position;
-				float halfHeight = myTransform.localScale.y / 9.78f;
+				float height = myTransform.localScale.y / 9.78f;
 				
-				myTransform.position =  new Vector3 (position.x, Terrain.activeTerrain.SampleHeight (position) + halfHeight, position.z);
+				myTransform.position =  new Vector3 (position.x, Terrain.activeTerrain.SampleHeight (position) + height, position.z);
 			}
 		if(FPSInputController.firestatus)
 			{
