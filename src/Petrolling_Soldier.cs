@@ -80,7 +80,7 @@ public class Petrolling_Soldier : MonoBehaviour {
             Hit_Body.bulletCount = 0;
             // With the collider off, bullets and missiles no longer reach this soldier's trigger
             // and collision handlers.
-            gameObject.collider.enabled = false;
+            collider.enabled = false;
             DeathCounter.DeadSoldier += 1;
             MapIcon.SetActive(false);
             animstatus = false;
@@ -280,7 +280,7 @@ public class Petrolling_Soldier : MonoBehaviour {
                 currentsoldier += 1;
                 PlayerPrefs.SetInt("Soldier", currentsoldier);
                 Hit_Body.bulletCount = 0;
-                gameObject.collider.enabled = false;
+                collider.enabled = false;
                 DeathCounter.DeadSoldier += 1;
                 MapIcon.SetActive(false);
                 animstatus = false;

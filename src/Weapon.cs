@@ -105,7 +105,7 @@ public class Weapon : MonoBehaviour
 		audioSource = gameObject.AddComponent<AudioSource>();
 		
 		// Main Camera's Field of View:
-		initFOV = Camera.main.GetComponent<Camera>().fieldOfView;
+		initFOV = Camera.main.fieldOfView;
 		
 		// Only these two types fire while the button is held. All others need a fresh press for
 		// each shot.
@@ -148,11 +148,11 @@ public class Weapon : MonoBehaviour
 			{
 				// Button-up is checked first so release restores the view. While held, the view
 				// narrows by 20 degrees, e.g. 60 becomes 40.
-				Camera.main.GetComponent<Camera>().fieldOfView = initFOV;
+				Camera.main.fieldOfView = initFOV;
 			}
 			else if( Input.GetMouseButton(1) )
 			{
-				Camera.main.GetComponent<Camera>().fieldOfView = initFOV - 20;
+				Camera.main.fieldOfView = initFOV - 20;
 			}
 		}
 		
@@ -288,7 +288,7 @@ public class Weapon : MonoBehaviour
 					GameObject bullet = (GameObject)Instantiate(BulletPrefab,pos,rot);
 					// The projectile prefab must have a Rigidbody. It is launched with one impulse
 					// of launchForce along its forward.
-					bullet.transform.rigidbody.AddForce( bullet.transform.forward * launchForce, ForceMode.Impulse);
+					bullet.rigidbody.AddForce( bullet.transform.forward * launchForce, ForceMode.Impulse);
 					
 					//Get Explosive script if it has
 					if(bullet.GetComponent<Explosive>())
@@ -372,7 +372,7 @@ public class Weapon : MonoBehaviour
 			// drops the lock.
 			if(Vector3.Dot(transform.forward,  target.transform.position - transform.position) > 0)
 			{
-				Vector3 lockGUI = Camera.main.GetComponent<Camera>().WorldToScreenPoint(target.transform.position);
+				Vector3 lockGUI = Camera.main.WorldToScreenPoint(target.transform.position);
 				
 				Rect BorderRect = new Rect(0,0,Screen.width, Screen.height);
 				if( BorderRect.Contains(lockGUI) )
@@ -456,7 +456,7 @@ public class Weapon : MonoBehaviour
 	void RecoilRecovery()
 	{
 		// Recovery eases the head from its kicked-up direction back toward the root's forward.
-		Vector3 backToInit = transform.root.transform.forward;
+		Vector3 backToInit = transform.root.forward;
 		
 			if(initRecoilSpeed < recoilSpeed)
 			{

@@ -13,7 +13,7 @@ public class WeaponController : MonoBehaviour
 		// Starts at the gun chosen in the shop: "gun" is 1 to 6, 0 until one is chosen.
 		index = PlayerPrefs.GetInt("gun") > 0 ? PlayerPrefs.GetInt("gun") - 1 : 0;
 		activation(index);
-		cam = Camera.main.GetComponent<Camera>();
+		cam = Camera.main;
 		camFOV = cam.fieldOfView;
 	}
 
