@@ -13,8 +13,8 @@ public class EnemyController : MonoBehaviour {
 
 	void Awake()
 	{
-		// The Soldier count starts at 1 each load; FighterHeli adds one per missile hit, so 3, 5,
-		// 7 and 9 unlock troops.
+		// The Soldier count starts at 1 each load and each kill adds one, so 3, 5, 7 and 9 unlock
+		// troops.
 		PlayerPrefs.SetInt("Soldier",1);
 	}
 	// Update is called once per frame

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// One test a job (../shared/jobs.md), driven through the start's commands.
+// One test for each thing the game offers, driven through the start's commands.
 public class JobTests
 {
 	static string[] Kill(string name)
